@@ -10,7 +10,6 @@ public class GameTests
     const string LevelOne = "send Title LoadLevelOne\n";
     const string Countdown = LevelOne + "send CountDown AnimationEnd\n";
     const string HeadIn = "mouse -6 2\ndown\nmouse 0 1\nup\n";
-    const string BodyIn = "mouse -6 -2\ndown\nmouse 0 -1\nup\n";
 
     static string Play(string commands)
     {
@@ -135,7 +134,7 @@ public class GameTests
     [Fact]
     public void PointsArrayLogsCoverage()
     {
-        string played = Play(LevelOne + "send Points CheckIfFullyOverlap\n" + HeadIn + BodyIn + "send Points CheckIfFullyOverlap\n");
+        string played = Play(LevelOne + "send Points CheckIfFullyOverlap\n" + HeadIn + "mouse -6 -2\ndown\nmouse 0 -1\nup\nsend Points CheckIfFullyOverlap\n");
         Assert.Contains("Null\nnull\n", played);
         Assert.Equal(1, Count(played, "Head (Collider2D)\nBody (Collider2D)\nfullyOverlapped"));
         Assert.Equal(1, Count(played, "fullyOverlapped"));
