@@ -193,7 +193,7 @@ public static class Program
         score.TimerScript = timer;
 
         DragOctoScript drag = new GameObject("Drag").AddComponent<DragOctoScript>();
-        Set(drag, "draggableLayer", (LayerMask)2);
+        Set(drag, "draggableLayer", (LayerMask)(1 << 6));
         drag.PlayDragSoundScript = sounds;
 
         DropScript drop = Trigger("Drop").AddComponent<DropScript>();
@@ -204,7 +204,7 @@ public static class Program
         rim.PlayDragSoundScript = sounds;
         CheckPointsScript check = Trigger("Inner").AddComponent<CheckPointsScript>();
         check.PointsArray = points;
-        Set(check, "LayerMask", (LayerMask)2);
+        Set(check, "LayerMask", (LayerMask)(1 << 6));
         Set(check, "scoreText", new GameObject("ScoreText").AddComponent<TextMeshProUGUI>());
         check.TimerScript = timer;
         check.LoadLevelScript = buttons;
@@ -221,12 +221,12 @@ public static class Program
         return o;
     }
 
-    // The octopus parts lie on layer 1, which the drag, the jar's check and PointsArray's mask 6 all include.
+    // The octopus parts lie on layer 6, which the drag, the jar's check and PointsArray all mask.
     static GameObject Part(string name, float x, float y)
     {
         GameObject part = Make(name, x, y);
         part.tag = "Player";
-        part.layer = 1;
+        part.layer = 6;
         part.AddComponent<Collider2D>().size = new Vector2(2, 2);
         return part;
     }

@@ -7,7 +7,7 @@ public class PointsArray : MonoBehaviour
 
     [SerializeField] public GameObject[] validationPoints;
     [SerializeField] private Collider2D pointCollider;
-    private int LayerMask = 6;
+    private int LayerMask = 1 << 6;
 
     public CheckPointsScript CheckPointsScript;
 
